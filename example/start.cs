@@ -20,7 +20,6 @@ Console.Write(run(line) ? screen() : "commands: wait N, click, press NAME\n");
 /// Builds the scene, first emptying the old one; empty objects stand for the art.
 /// </summary>
 public static void build () {
-// A scene that loads empties the old one.
 Engine.scene.Clear();
 new GameObject("Camera").AddComponent<Camera>();
 var mein = new GameObject("mein");

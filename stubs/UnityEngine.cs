@@ -44,7 +44,7 @@ public string name;
 
 /// <summary>
 /// Copies the object, its children and their components' fields; a field that points into the
-/// copied tree points at its copy. The copy is a new root of the scene.
+/// copied tree points at its copy. The copy is a new root and its scripts start afresh.
 /// </summary>
 public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 var map = new Dictionary<object, object>();
@@ -67,6 +67,7 @@ map[o] = g;
 map[o.transform] = g.transform;
 foreach (var c in o.components) if (c != o.transform){
 var k = (Component)c.MemberwiseClone();
+if (k is MonoBehaviour m) m.started = false;
 g.components.Add(k);
 map[c] = k;
 }
