@@ -95,7 +95,7 @@ break;
 case 10:
 t = 0;
 patanc = 10;
-can_m = (GameObject)Instantiate (can_m00, transform.position, transform.rotation);
+can_m = Instantiate (can_m00, transform.position, transform.rotation);
 movsc ms = can_m.GetComponent<movsc>();
 // Only seven frames m00 to m06 exist, so the kazu set on the prefab must stay at 6 or less.
 mmm = new GameObject[] {ms.m00, ms.m01, ms.m02, ms.m03, ms.m04, ms.m05, ms.m06};

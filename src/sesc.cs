@@ -52,7 +52,7 @@ t = 0;
 public void otodasi (AudioClip oo) {
 // With effects off, requests are dropped and their flags still clear.
 if (meinsc.seyn == true){
-GameObject go1 = (GameObject)Instantiate (seobj, transform.position, transform.rotation);
+GameObject go1 = Instantiate (seobj, transform.position, transform.rotation);
 AudioSource a0 = go1.GetComponent<AudioSource>();
 kierusc k0 = go1.GetComponent<kierusc>();
 // Lifetime in frames is clip seconds times 24 plus 5; a 1-second clip lives 29 frames.

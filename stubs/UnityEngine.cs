@@ -46,9 +46,9 @@ public string name;
 /// Copies the object, its children and their components' fields; a field that points into the
 /// copied tree points at its copy. The copy is a new root and its scripts start afresh.
 /// </summary>
-public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
+public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
 var map = new Dictionary<object, object>();
-var copy = clone((GameObject)original, map);
+var copy = clone(original as GameObject, map);
 copy.transform.position = position;
 copy.transform.rotation = rotation;
 foreach (var c in map.Values) if (c is Component){
@@ -56,7 +56,7 @@ for (var t = c.GetType(); t != typeof(Object); t = t.BaseType){
 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)){
 if (f.GetValue(c) is object v && map.TryGetValue(v, out var n)) f.SetValue(c, n);
 }}}
-return copy;
+return (T)(Object)copy;
 }
 
 static GameObject clone (GameObject o, Dictionary<object, object> map) {
