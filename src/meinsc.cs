@@ -58,7 +58,7 @@ t++;
 if (t > 30 && Input.GetMouseButtonDown(0)){
 t = 0;
 GameObject  g0  = GameObject.Find("title_r");
-Destroy (g0.gameObject);
+Destroy (g0);
 patan = 6;
 }
 break;
@@ -76,8 +76,8 @@ break;
 
 case 8:
 patanc = 10;
-t_gamen.gameObject.SetActive(false);
-c_gamen.gameObject.SetActive(true);
+t_gamen.SetActive(false);
+c_gamen.SetActive(true);
 t = 0;
 patan = 9;
 break;
@@ -85,8 +85,8 @@ break;
 case 9:
 t++;
 if (t > 15 && Input.GetMouseButtonDown(0)){
-t_gamen.gameObject.SetActive(true);
-c_gamen.gameObject.SetActive(false);
+t_gamen.SetActive(true);
+c_gamen.SetActive(false);
 t = 0;
 patan = 6;
 }
@@ -103,7 +103,7 @@ att = new int[] {ms.at00, ms.at01, ms.at02, ms.at03, ms.at04, ms.at05, ms.at06};
 kazu = ms.kazu;
 kazu_n = 0;
 sai();
-t_gamen.gameObject.SetActive(false);
+t_gamen.SetActive(false);
 patan = 12;
 break;
 
@@ -219,8 +219,8 @@ hyouji(b_auto, false, false);
 hyouji(b_back, false, false);
 hyouji(b_modoru, false, false);
 // Runs after the 20-frame fade to black, so the removal is hidden behind the overlay.
-Destroy (can_m.gameObject);
-t_gamen.gameObject.SetActive(true);
+Destroy (can_m);
+t_gamen.SetActive(true);
 patan = 6;
 }
 break;

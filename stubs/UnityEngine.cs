@@ -101,7 +101,6 @@ Engine.scene.Add(this);
 transform = AddComponent<RectTransform>();
 }
 
-public GameObject gameObject => this;
 public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 public void SetActive (bool value) {
