@@ -11,8 +11,7 @@ public GameObject ga00;
 meinsc meinsc;
 
 	void Start () {
-GameObject  ge  = GameObject.Find("mein");
-meinsc = ge.GetComponent<meinsc>();
+meinsc = GameObject.Find("mein").GetComponent<meinsc>();
 	}
 	
 	void Update () {

@@ -37,8 +37,7 @@ aus = GetComponent <AudioSource> ();
 can_m.SetActive(true);
 // The scene copy is only shown and then forgotten; can_m later holds the spawned instance.
 can_m = null;
-GameObject  ge1  = GameObject.Find("kuro");
-ime_kuro = ge1.GetComponent<Image>();
+ime_kuro = GameObject.Find("kuro").GetComponent<Image>();
 hyouji(b_next, false, false);
 hyouji(b_prev, false, false);
 hyouji(b_auto, false, false);
@@ -57,8 +56,7 @@ case 5:
 t++;
 if (t > 30 && Input.GetMouseButtonDown(0)){
 t = 0;
-GameObject  g0  = GameObject.Find("title_r");
-Destroy (g0);
+Destroy (GameObject.Find("title_r"));
 patan = 6;
 }
 break;

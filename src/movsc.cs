@@ -23,9 +23,8 @@ public int at05 = 10;
 public int at06 = 10;
 
 void Start () {
-GameObject ime = GameObject.Find("Camera");
 // The spawned canvas has no camera, so it is bound to the scene camera by name.
-GetComponent<Canvas>().worldCamera = ime.GetComponent<Camera>();
+GetComponent<Canvas>().worldCamera = GameObject.Find("Camera").GetComponent<Camera>();
 }
 
 	void Update () {

@@ -15,8 +15,7 @@ meinsc meinsc;
 public float pitti = 1.0f;
 
 	void Start () {
-GameObject  g0  = GameObject.Find("mein");
-meinsc = g0.GetComponent<meinsc>();
+meinsc = GameObject.Find("mein").GetComponent<meinsc>();
 	}
 	
 	void Update () {
@@ -54,9 +53,8 @@ public void otodasi (AudioClip oo) {
 if (meinsc.seyn == true){
 GameObject go1 = Instantiate (seobj, transform.position, transform.rotation);
 AudioSource a0 = go1.GetComponent<AudioSource>();
-kierusc k0 = go1.GetComponent<kierusc>();
 // Lifetime in frames is clip seconds times 24 plus 5; a 1-second clip lives 29 frames.
-k0.kiet = (oo.length * 24.0f) + 5;
+go1.GetComponent<kierusc>().kiet = (oo.length * 24.0f) + 5;
 a0.pitch = pitti;
 a0.clip = oo;
 a0.Play();
