@@ -22,8 +22,8 @@ public GameObject can_m00;
 public GameObject can_m;
 public int kazu;
 public int kazu_n;
-GameObject[] mmm;
-int[] att;
+GameObject[] frames;
+int[] durations;
 public AudioSource aus;
 
 void Awake(){
@@ -96,8 +96,8 @@ patanc = 10;
 can_m = Instantiate (can_m00, transform.position, transform.rotation);
 movsc ms = can_m.GetComponent<movsc>();
 // Only seven frames m00 to m06 exist, so the kazu set on the prefab must stay at 6 or less.
-mmm = new GameObject[] {ms.m00, ms.m01, ms.m02, ms.m03, ms.m04, ms.m05, ms.m06};
-att = new int[] {ms.at00, ms.at01, ms.at02, ms.at03, ms.at04, ms.at05, ms.at06};
+frames = new GameObject[] {ms.m00, ms.m01, ms.m02, ms.m03, ms.m04, ms.m05, ms.m06};
+durations = new int[] {ms.at00, ms.at01, ms.at02, ms.at03, ms.at04, ms.at05, ms.at06};
 kazu = ms.kazu;
 kazu_n = 0;
 sai();
@@ -157,7 +157,7 @@ t = 0;
 kazu_n = 0;
 // ta accumulates, so each frame switches when t passes the running total, e.g. 10, 20, 30 with the
 // default at values.
-ta = att[kazu_n];
+ta = durations[kazu_n];
 patan = 31;
 break;
 
@@ -166,13 +166,13 @@ t++;
 if (t > ta){
 if (kazu_n < kazu){
 kazu_n += 1;
-ta += att[kazu_n];
+ta += durations[kazu_n];
 }
 else {
 t = 0;
 patanc = 10;
 kazu_n = 0;
-ta = att[kazu_n];
+ta = durations[kazu_n];
 }
 sai();
 }
@@ -279,7 +279,7 @@ void sai () {
 foreach (Transform child in can_m.transform){
      child.gameObject.SetActive(false);
 }
-mmm[kazu_n].SetActive(true);
+frames[kazu_n].SetActive(true);
 }
 
 

@@ -48,15 +48,15 @@ if (t > 4){
 t = 0;
 }}
 	}
-public void otodasi (AudioClip oo) {
+public void otodasi (AudioClip oto) {
 // With effects off, requests are dropped and their flags still clear.
 if (meinsc.seyn == true){
 GameObject go1 = Instantiate (seobj, transform.position, transform.rotation);
 AudioSource a0 = go1.GetComponent<AudioSource>();
 // Lifetime in frames is clip seconds times 24 plus 5; a 1-second clip lives 29 frames.
-go1.GetComponent<kierusc>().kiet = (oo.length * 24.0f) + 5;
+go1.GetComponent<kierusc>().kiet = (oto.length * 24.0f) + 5;
 a0.pitch = pitti;
-a0.clip = oo;
+a0.clip = oto;
 a0.Play();
 }
 }

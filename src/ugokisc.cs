@@ -17,14 +17,14 @@ retra.localPosition = iti0;
 	
 	void Update () {
 if (saisyo == true){
-Vector2 aaa = GetComponent<RectTransform>().anchoredPosition;
+Vector2 iti = GetComponent<RectTransform>().anchoredPosition;
 // Remaining distance to iti1, which decides when to snap to the end.
-float sa = Mathf.Sqrt( (Mathf.Pow((iti1.x - aaa.x),2) + Mathf.Pow((iti1.y - aaa.y),2)) );
+float sa = Mathf.Sqrt( (Mathf.Pow((iti1.x - iti.x),2) + Mathf.Pow((iti1.y - iti.y),2)) );
 
 if (gensoku == false){
 // Converts to degrees and back; the swapped Atan2 arguments are matched by Sin for x and Cos for
 // y.
-float kake = Mathf.Atan2((iti1.x - aaa.x),(iti1.y - aaa.y)) * (180 / Mathf.PI);
+float kake = Mathf.Atan2((iti1.x - iti.x),(iti1.y - iti.y)) * (180 / Mathf.PI);
 float hikiy = Mathf.Cos(kake * Mathf.PI / 180) * soku;
 float hikix = Mathf.Sin(kake * Mathf.PI / 180) * soku;
 retra.localPosition += new Vector3(hikix, hikiy, 0);
@@ -35,7 +35,7 @@ saisyo = false;
 }}
 else {
 // Eases out by moving 1/soku of the remaining gap per frame; soku must not be zero.
-retra.localPosition += new Vector3(((iti1.x - aaa.x) / soku), ((iti1.y - aaa.y) / soku), 0);
+retra.localPosition += new Vector3(((iti1.x - iti.x) / soku), ((iti1.y - iti.y) / soku), 0);
 if (sa <= 1.0f){
 retra.localPosition = iti1;
 saisyo = false;
